@@ -41,7 +41,7 @@ public class SpinWheelWithPSystem : MonoBehaviour
     private int audioClipToPlay;
 
     private int winCallNumber;
-    private int triesUsed;
+    private int triesLeft;
 
     private bool isWheelSpinning;
 
@@ -67,9 +67,8 @@ public class SpinWheelWithPSystem : MonoBehaviour
 
         if(useTriesOnSpinWheel)
         {
-            // triesUsed holds the spins remaining and counts down with each spin.
-            triesUsed = amountOfTries;
-            triesTxt.text = "Spins Left \n" + triesUsed.ToString();
+            triesLeft = amountOfTries;
+            triesTxt.text = "Spins Left \n" + triesLeft.ToString();
         }
     }
     /// <summary>
@@ -94,10 +93,10 @@ public class SpinWheelWithPSystem : MonoBehaviour
             Invoke("SelectRandomPrize", Random.Range(minTimeSpinning, maxTimeSpinning));
 
             // Decrements only while above zero, so the count never goes negative.
-            if (useTriesOnSpinWheel &&  triesUsed > 0)
+            if (useTriesOnSpinWheel &&  triesLeft > 0)
             {
-                triesUsed--;
-                triesTxt.text = "Spins Left \n" + triesUsed.ToString();
+                triesLeft--;
+                triesTxt.text = "Spins Left \n" + triesLeft.ToString();
             }
         }
     }
@@ -209,7 +208,7 @@ public class SpinWheelWithPSystem : MonoBehaviour
         prizeTxt.text = "Ready Spin";
 
         // With tries enabled, the panel closes once no spins remain.
-        if(useTriesOnSpinWheel && triesUsed <= 0)
+        if(useTriesOnSpinWheel && triesLeft <= 0)
         {
             isWheelSpinning = false;
             triesTxt.text = "Load next level";
@@ -226,9 +225,9 @@ public class SpinWheelWithPSystem : MonoBehaviour
             gameObject.SetActive(false);
         }
 
-        else if (useTriesOnSpinWheel && triesUsed > 0)
+        else if (useTriesOnSpinWheel && triesLeft > 0)
         {
-            triesTxt.text = "Spins Left \n" + triesUsed.ToString();
+            triesTxt.text = "Spins Left \n" + triesLeft.ToString();
             isWheelSpinning = false;
         }   
     }
