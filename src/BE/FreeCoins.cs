@@ -1,6 +1,5 @@
 namespace BE
 {
-    using UnityEngine.Events;
     using UnityEngine;
     using UnityEngine.UI;
 
@@ -31,8 +30,7 @@ namespace BE
             // Resetting the timestamp restarts the countdown. Update re-derives interactable from
             // it every frame.
             PlayerPrefs.SetString("Freecoins", System.DateTime.Now.ToBinary().ToString());
-            UISGMessage.Show("FreeCoins !", Amount + " Coins !", MsgType.Ok,
-                                              new UnityAction<int>(MessageQuitResult));
+            UISGMessage.Show("FreeCoins !", Amount + " Coins !", MsgType.Ok, MessageQuitResult);
         }
         void MessageQuitResult(int i)
         {
@@ -42,10 +40,8 @@ namespace BE
         void Update()
         {
             long lTime = long.Parse(PlayerPrefs.GetString("Freecoins"));
-            int TotalSeconds = 0;
-            System.DateTime dNow = System.DateTime.Now;
-            System.TimeSpan currentSpan = dNow.Subtract(System.DateTime.FromBinary(lTime));
-            TotalSeconds = (int)currentSpan.TotalSeconds;
+            System.TimeSpan currentSpan = System.DateTime.Now.Subtract(System.DateTime.FromBinary(lTime));
+            int TotalSeconds = (int)currentSpan.TotalSeconds;
             if (TotalSeconds > Interval)
             {
                 Text.text = "Get " + Amount + "\n Freespin !";
